@@ -66,6 +66,7 @@ namespace UnityEngine
         }
 
         // A left press sends OnMouseDown to the object under the mouse, then OnMouseDrag each frame it is held.
+        // As in Unity, a collider on a body's child counts as the body's.
         internal static void SendMouseMessages()
         {
             if (down[0])
@@ -74,7 +75,7 @@ namespace UnityEngine
                 mouseTarget = null;
                 if (cam != null && Physics.Raycast(cam.ScreenPointToRay(mousePosition), out RaycastHit hit))
                 {
-                    mouseTarget = hit.collider.gameObject;
+                    mouseTarget = hit.collider.gameObject.GetComponentInParent<Rigidbody>()?.gameObject ?? hit.collider.gameObject;
                     PlayerLoop.SendAll(mouseTarget, "OnMouseDown", null);
                 }
             }
