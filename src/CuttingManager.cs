@@ -68,11 +68,13 @@ public class CuttingManager : MonoBehaviour
 		// cylinder uses Y because its length is along its local Y.
 		cubeVeggieSize = cubeVeggie.gameObject.transform.localScale.x;
 		cylinderVeggieSize = cylinderVeggie.gameObject.transform.localScale.y;
+		setupDefaults();
     }
 
     // Update is called once per frame
     void Update()
     {
+		refreshGUI();
     }
 
 	/// <summary>
