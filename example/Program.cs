@@ -99,10 +99,12 @@ public class Host
         foreach (GameObject o in PlayerLoop.objects)
         {
             string line = o.name + " [" + o.tag + "] at " + Format(o.transform.position) + " turned " + Format(o.transform.eulerAngles) + " scale " + Format(o.transform.localScale);
-            if (o.GetComponent<Text>() != null)
-                line += " text \"" + o.GetComponent<Text>().text + "\"";
-            if (o.GetComponent<AudioSource>() != null)
-                line += " volume " + Format(o.GetComponent<AudioSource>().volume);
+            Text text = o.GetComponent<Text>();
+            AudioSource audio = o.GetComponent<AudioSource>();
+            if (text != null)
+                line += " text \"" + text.text + "\"";
+            if (audio != null)
+                line += " volume " + Format(audio.volume);
             output.WriteLine(line);
         }
     }

@@ -48,10 +48,10 @@ namespace UnityEngine
         public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp(t, 0, 1);
-            Vector3 from = a.normalized;
-            float dot = Mathf.Clamp(Dot(from, b.normalized), -1, 1);
-            Vector3 across = b.normalized - from * dot;
-            if (from == zero || b.normalized == zero || across.magnitude < 1e-5f)
+            Vector3 from = a.normalized, to = b.normalized;
+            float dot = Mathf.Clamp(Dot(from, to), -1, 1);
+            Vector3 across = to - from * dot;
+            if (from == zero || to == zero || across.magnitude < 1e-5f)
                 return Lerp(a, b, t);
             float angle = (float)Math.Acos(dot) * t;
             float length = a.magnitude + (b.magnitude - a.magnitude) * t;

@@ -81,11 +81,12 @@ namespace UnityEngine
             {
                 Vector3[] axes = box.Axes();
                 float[] half = box.HalfSize();
+                Vector3 start = origin - box.transform.position;
                 float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
                 bool inside = true;
                 for (int i = 0; i < 3; i++)
                 {
-                    float from = Vector3.Dot(origin - box.transform.position, axes[i]), step = Vector3.Dot(d, axes[i]);
+                    float from = Vector3.Dot(start, axes[i]), step = Vector3.Dot(d, axes[i]);
                     inside &= Math.Abs(from) <= half[i];
                     if (Math.Abs(step) < 1e-9f)
                     {
