@@ -106,8 +106,8 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
 
-        // A pair that overlaps or touches now and did not last frame is sent OnTriggerEnter when either is a
-        // trigger, else OnCollisionEnter; a trigger pair that comes apart is sent OnTriggerExit.
+        // A trigger pair that came apart is sent OnTriggerExit; then a pair that overlaps or touches now and
+        // did not last frame is sent OnTriggerEnter when either is a trigger, else OnCollisionEnter.
         internal static void Simulate()
         {
             List<Collider> all = Colliders();
@@ -116,22 +116,8 @@ namespace UnityEngine
             {
                 for (int j = i + 1; j < all.Count; j++)
                 {
-                    Collider a = all[i], b = all[j];
-                    if (a.gameObject == b.gameObject || !Overlap(a, b))
-                        continue;
-                    now.Add((a, b));
-                    if (touching.Contains((a, b)))
-                        continue;
-                    if (a.isTrigger || b.isTrigger)
-                    {
-                        PlayerLoop.SendAll(a.gameObject, "OnTriggerEnter", b);
-                        PlayerLoop.SendAll(b.gameObject, "OnTriggerEnter", a);
-                    }
-                    else
-                    {
-                        PlayerLoop.SendAll(a.gameObject, "OnCollisionEnter", new Collision(b.gameObject));
-                        PlayerLoop.SendAll(b.gameObject, "OnCollisionEnter", new Collision(a.gameObject));
-                    }
+                    if (all[i].gameObject != all[j].gameObject && Overlap(all[i], all[j]))
+                        now.Add((all[i], all[j]));
                 }
             }
             foreach (var (a, b) in touching)
@@ -140,6 +126,19 @@ namespace UnityEngine
                 {
                     PlayerLoop.SendAll(a.gameObject, "OnTriggerExit", b);
                     PlayerLoop.SendAll(b.gameObject, "OnTriggerExit", a);
+                }
+            }
+            foreach (var (a, b) in now.Where(pair => !touching.Contains(pair)).ToList())
+            {
+                if (a.isTrigger || b.isTrigger)
+                {
+                    PlayerLoop.SendAll(a.gameObject, "OnTriggerEnter", b);
+                    PlayerLoop.SendAll(b.gameObject, "OnTriggerEnter", a);
+                }
+                else
+                {
+                    PlayerLoop.SendAll(a.gameObject, "OnCollisionEnter", new Collision(b.gameObject));
+                    PlayerLoop.SendAll(b.gameObject, "OnCollisionEnter", new Collision(a.gameObject));
                 }
             }
             touching = now;
