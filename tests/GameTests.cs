@@ -163,6 +163,9 @@ public class GameTests
         Run("down 1", "up 1", "frames 1");
         Assert.True(pan.transform.position.y > panHeight + 0.1f);
         Assert.True(patty.body.velocity.y > 0);
+        float pushed = patty.body.velocity.y;
+        Run("down 1", "up 1", "frames 1");
+        Assert.Equal(pushed, patty.body.velocity.y);
 
         Run("mouse 400 300", "down 0", "up 0", "frames 300");
         Assert.False(pan.active);
@@ -202,7 +205,9 @@ public class GameTests
         Assert.Equal("CuttingCamera", Camera.main.name);
         Assert.Contains("Switched Back", Run("key E", "frames 1"));
         Assert.Equal("Main Camera", Camera.main.name);
+        Assert.DoesNotContain("Switched", Run("place Player 0 10 3.5", "frames 1", "key E", "frames 1"));
         Assert.StartsWith("error: no object", Run("place Nobody 0 0 0"));
+        Assert.StartsWith("error: unknown command", Run("fly"));
     }
 
     [Fact]
