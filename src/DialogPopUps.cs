@@ -32,8 +32,9 @@ public class DialogPopUps : MonoBehaviour
 
         timer += Time.deltaTime;
 
-        // Fires only when a frame lands within 0.03 s after a multiple of the random interval.
-        if (timer % minMaxDialog <= 0.03f && timer % minMaxDialog >= 0f && dialogActive == false)
+        // Fires only when a frame lands within 0.03 s (or one frame, if longer) after a multiple of the
+        // random interval.
+        if (timer % minMaxDialog <= Mathf.Max(0.03f, Time.deltaTime) && timer % minMaxDialog >= 0f && dialogActive == false)
         {
             uiText.text = nordialog[Random.Range(0, nordialog.Length)];
             dialogActive = true;
@@ -44,8 +45,8 @@ public class DialogPopUps : MonoBehaviour
         }
         else
         {
-           // The text stays up until the timer falls within 0.03 s after a multiple of waitTime.
-           if(timer % waitTime <= 0.03f && minMaxDialog >= 0f && dialogActive == true)
+           // The text stays up until the timer falls within 0.03 s (or one frame) after a multiple of waitTime.
+           if(timer % waitTime <= Mathf.Max(0.03f, Time.deltaTime) && minMaxDialog >= 0f && dialogActive == true)
             {
                 uiText.text = "";
                 dialogActive = false;

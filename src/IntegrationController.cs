@@ -9,6 +9,8 @@ public class IntegrationController : MonoBehaviour
 
     private Camera target;
 
+    private Camera switchedTo;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -24,12 +26,13 @@ public class IntegrationController : MonoBehaviour
             Debug.Log("Switched");
             init.enabled = false;
             target.enabled = true;
+            switchedTo = target;
         }
         else if (Input.GetKeyDown(KeyCode.E) && !init.enabled)
         {
             Debug.Log("Switched Back");
             init.enabled = true;
-            target.enabled = false;
+            switchedTo.enabled = false;
         }
     }
 

@@ -31,8 +31,8 @@ public class ScoreCollector : MonoBehaviour
 
         }
 
-        // Anything entering is released and plated, scored or not. A child piece uses the drag
-        // component on its parent.
+        // Anything draggable entering is released and plated, scored or not. A child piece uses the
+        // drag component on its parent.
         if (other.gameObject.GetComponent<DragObjectWithMouse>() != null)
         {
             other.gameObject.GetComponent<DragObjectWithMouse>().release();
@@ -40,7 +40,7 @@ public class ScoreCollector : MonoBehaviour
            
 
         }
-        else
+        else if (other.gameObject.GetComponentInParent<DragObjectWithMouse>() != null)
         {
             other.gameObject.GetComponentInParent<DragObjectWithMouse>().release();
             other.gameObject.GetComponentInParent<DragObjectWithMouse>().Plate();

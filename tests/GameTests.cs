@@ -206,6 +206,9 @@ public class GameTests
         Assert.Contains("Switched Back", Run("key E", "frames 1"));
         Assert.Equal("Main Camera", Camera.main.name);
         Assert.DoesNotContain("Switched", Run("place Player 0 10 3.5", "frames 1", "key E", "frames 1"));
+        Run("place Player -2 10 0", "frames 1", "key E", "frames 1", "place Player 0 10 3.5", "frames 1");
+        Assert.Contains("Switched Back", Run("key E", "frames 1"));
+        Assert.False(Find("CuttingCamera").GetComponent<Camera>().enabled);
         Assert.StartsWith("error: no object", Run("place Nobody 0 0 0"));
         Assert.StartsWith("error: unknown command", Run("fly"));
     }
