@@ -37,7 +37,7 @@ public class CubeCut : MonoBehaviour
         Vector3 left = victim.position - Vector3.right * prevScale.x/2.0f;
         Vector3 right = victim.position + Vector3.right * prevScale.x/2.0f;
 
-        Material mat = (Material)victim.GetComponent<MeshRenderer>().material;
+        Material mat = victim.GetComponent<MeshRenderer>().material;
         // Grabber and material are read before Destroy so both new slices inherit them.
         Transform grab = victim.gameObject.GetComponent<DragObjectWithMouse>().grabber;
         Destroy(victim.gameObject);

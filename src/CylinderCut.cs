@@ -36,7 +36,7 @@ public class CylinderCut : MonoBehaviour
         // Z rotation is kept so the slices lie in the same orientation as the original.
         float rotZ = victim.transform.eulerAngles.z;
 
-        Material mat = (Material)victim.GetComponent<MeshRenderer>().material;
+        Material mat = victim.GetComponent<MeshRenderer>().material;
 
         Transform grab = victim.gameObject.GetComponent<DragObjectWithMouse>().grabber;
 

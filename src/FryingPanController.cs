@@ -150,8 +150,6 @@ public class FryingPanController : MonoBehaviour {
 		switch(tag) {
 		
 		case "PanFood":
-			Transform foodTransform = col.gameObject.transform;
-
 			PanFoodController foodController = col.gameObject.GetComponent<PanFoodController>();
             
 			foodController.canBounce = true;
