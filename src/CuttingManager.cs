@@ -115,8 +115,8 @@ public class CuttingManager : MonoBehaviour
 		return scoreCubeVeggie;
 	}
 
-	// Set method for the cube Veggie score
-	public void SetScoreCubeVeggie(int addScore) {
+	// Adds to the cube Veggie score
+	public void AddScoreCubeVeggie(int addScore) {
 		scoreCubeVeggie += addScore;
 	}
 
@@ -124,7 +124,7 @@ public class CuttingManager : MonoBehaviour
 	public int GetScoreCylinderVeggie() {
 		return scoreCylinderVeggie;
 	}
-	public void SetScoreCylinderVeggie(int addScore) {
+	public void AddScoreCylinderVeggie(int addScore) {
 		scoreCylinderVeggie += addScore;
 	}
 

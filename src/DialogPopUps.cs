@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows a random remark from nordialog at random intervals, then clears it after waitTime.
-/// badDialog and gooDialog are never picked here.
+/// Shows a random remark from normalDialog at random intervals, then clears it after waitTime.
+/// badDialog and goodDialog are never picked here.
 /// </summary>
 public class DialogPopUps : MonoBehaviour
 {
@@ -12,9 +12,9 @@ public class DialogPopUps : MonoBehaviour
     float timer;
     float minMaxDialog;
 
-    readonly string[] nordialog = { "Smells Good!", "Looks Tasty", "Wow! Amazing" };
+    readonly string[] normalDialog = { "Smells Good!", "Looks Tasty", "Wow! Amazing" };
     readonly string[] badDialog = { "Oh my!, What is that?", "Is it supposed to look like that?", "MY EYES!" };
-    readonly string[] gooDialog = { "Looks Delicious!", "That belongs in a museum" };
+    readonly string[] goodDialog = { "Looks Delicious!", "That belongs in a museum" };
     bool dialogActive = false;
     public float dialogMinInterval = 0;
     public float dialogMaxInterval;
@@ -36,7 +36,7 @@ public class DialogPopUps : MonoBehaviour
         // random interval.
         if (timer % minMaxDialog <= Mathf.Max(0.03f, Time.deltaTime) && timer % minMaxDialog >= 0f && dialogActive == false)
         {
-            uiText.text = nordialog[Random.Range(0, nordialog.Length)];
+            uiText.text = normalDialog[Random.Range(0, normalDialog.Length)];
             dialogActive = true;
             anime.Play("ArmatureAnime|TalkingAction", -1, 0f);
             // Restarting at 1 rather than 0 puts the next check 1 s into the cycle.

@@ -19,8 +19,8 @@ public class FryingPanController : MonoBehaviour {
 
 		liftAmount = 0.0f;
 		startPos = new Vector3 (transform.position.x,transform.position.y,transform.position.z);
-		sag = new Vector3 (0,0,0);
-		sagDir = new Vector3 (0,0,0);
+		sag = Vector3.zero;
+		sagDir = Vector3.zero;
 
 		foods = new List<PanFoodController> ();
 	}
@@ -56,10 +56,10 @@ public class FryingPanController : MonoBehaviour {
 		transform.RotateAround (transform.position, transform.right, -rotX);
 
 		// Sag the pan based on it's spin forces.
-		Vector3 unitUp = new Vector3 (1, 0, 0);
+		Vector3 unitRight = new Vector3 (1, 0, 0);
 		Vector3 unitForward = new Vector3 (0, 0, 1);
         
-		sag = new Vector3(Vector3.Dot(transform.up, unitUp), 0, Vector3.Dot(transform.up, unitForward));
+		sag = new Vector3(Vector3.Dot(transform.up, unitRight), 0, Vector3.Dot(transform.up, unitForward));
 		sag.y = 0;
 		sag.x = Mathf.Clamp(sag.x, -3.5f, 3.5f);
 		sag.z = Mathf.Clamp(sag.z, -3.5f, 3.5f);

@@ -114,13 +114,13 @@ public class PanFoodController : MonoBehaviour {
 	}
 	
 	public int getCookedSides() {
-		int pct = 0;
+		int cooked = 0;
 		for (int i = 0; i < numSides; i++) {
 			if (cookedSides[i]) {
-				pct++;
+				cooked++;
 			}
 		}
-		return pct;
+		return cooked;
 	}
 	
 	public float getCookedPct() {

@@ -6,9 +6,9 @@ public class ScoreBox : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.tag == "Cuttable") {
-			CuttingManager.cm.SetScoreCubeVeggie (1);
+			CuttingManager.cm.AddScoreCubeVeggie (1);
 		} else if (other.gameObject.tag == "CuttableCylinder") {
-			CuttingManager.cm.SetScoreCylinderVeggie (1);
+			CuttingManager.cm.AddScoreCylinderVeggie (1);
 		}
 
         // Every object entering is destroyed, even one with neither tag, after scoring at most one
